@@ -1,0 +1,32 @@
+using System.Collections;
+using UnityEngine;
+
+public class DestroyAfterSec : MonoBehaviour
+{
+    [SerializeField]
+    private float sec;
+
+    private void Start()
+    {
+        StartCoroutine(destroyAft(sec));
+    }
+
+    /// <summary>
+    /// Only changes the delay if called before Start reads sec.
+    /// </summary>
+    public void SetTime(float secese) 
+    {
+        sec = secese;
+    
+    }
+
+    IEnumerator destroyAft(float secesesecese) 
+    {
+        yield return new WaitForSeconds(secesesecese);
+
+        Destroy(gameObject);
+        
+
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the Props value for this spawn point.
+/// </summary>
+public class IngredientSpawner : MonoBehaviour
+{
+    public Props myProp;
+}
