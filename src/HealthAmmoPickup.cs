@@ -44,7 +44,7 @@ public class HealthAmmoPickup : MonoBehaviour
     {
         
         Debug.Log("I Took Prop " + other.transform.GetComponent<Prop>().PropName.ToString());
-        if (other.transform.GetComponent<Prop>().PropName == Props.soup)
+        if (other.transform.GetComponent<Prop>().PropName == Props.Soup)
         {
             GameObject.Find("Player").GetComponent<IngredientTracker>().GotSoup = true;
         }
@@ -67,7 +67,7 @@ public class HealthAmmoPickup : MonoBehaviour
     {
         Debug.Log("I added gun to inventory");
         // Only a shotgun is equipped; any other organ type still plays feedback and is destroyed.
-        if (other.transform.GetComponent<OrganPickup>().myOrgan.myOrganType == Organs.Shotgun)
+        if (other.transform.GetComponent<OrganPickup>().myOrgan.myOrganType == Organs.shotgunHand)
         {
             Debug.Log("I'm adding shotgun");
             GameObject.Find("Player").GetComponent<WeaponManager>().ActivateHand(other.transform.GetComponent<OrganPickup>().myOrgan);
@@ -104,6 +104,7 @@ public class HealthAmmoPickup : MonoBehaviour
         Debug.Log("I got healed");
         // Passes a fixed 20 whatever the missing amount.
         GameObject.Find("Player").GetComponent<PlayerHealth>().GetLife(20);
+        GameObject.Find("Player").GetComponent<tutoHealingh>().healingTutoDone = true;
 
 
         FeedbackEffectMusic();

@@ -37,6 +37,7 @@ public class InventoryController : MonoBehaviour
 
     void Update()
     {
+        if (Input.GetButtonDown("Inventory")) { OpenCloseInventory(); }
     }
 
     /// <summary>

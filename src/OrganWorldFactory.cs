@@ -17,7 +17,7 @@ public class OrganWorldFactory : MonoBehaviour
             case Organs.claws:
                 createdOrgan = Instantiate(claws.WorldPrefab);
                 break;
-            case Organs.shotgunFinger:
+            case Organs.shotgunHand:
                 createdOrgan = Instantiate(shotgun.WorldPrefab);
                 break;
             case Organs.sniperHand:
