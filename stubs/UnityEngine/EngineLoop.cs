@@ -28,7 +28,7 @@ namespace UnityEngine
         // Clears everything, for a new game in the same process.
         public static void Reset()
         {
-            foreach (var g in objects) DestroyTree(g);
+            foreach (var g in objects.ToList()) DestroyTree(g);
             objects.Clear(); toDestroy.Clear(); awoken.Clear(); started.Clear(); coroutines.Clear();
             s_Time = 0; frameCount = 0;
             Time.time = 0; Time.timeScale = 1;
