@@ -167,7 +167,9 @@ namespace UnityEngine.AI
         internal void Walk(float dt)
         {
             if (isStopped || !m_HasDestination) return;
-            Vector3 to = destination - transform.position;
+            Vector3 to = destination - transform.position, flat = new Vector3(to.x, 0, to.z);
+            // turns to where it walks, as the engine's agent does
+            if (flat.magnitude > 1e-3f) transform.rotation = Quaternion.LookRotation(flat);
             transform.position += to.magnitude <= speed * dt ? to : to.normalized * speed * dt;
         }
     }
