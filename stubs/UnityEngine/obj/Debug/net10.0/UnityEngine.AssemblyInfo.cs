@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("UnityEngine")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+f7dd62a0cee040908a17178604e2641deb362228")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+c1fc235d4e61c2eceb844b94748fdf02a128a6e8")]
 [assembly: System.Reflection.AssemblyProductAttribute("UnityEngine")]
 [assembly: System.Reflection.AssemblyTitleAttribute("UnityEngine")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
