@@ -110,6 +110,7 @@ public static class Game
         foreach (var other in Scenes.Where(p => p.Key != scene.name)) other.Value.ForEach(g => g.SetActive(false));
         if (!Scenes.ContainsKey(scene.name)) Scenes[scene.name] = Build(scene.name);
         Scenes[scene.name].ForEach(g => g.SetActive(true));
+        if (scene.name == "World") GameObject.Find("EnemyManager").GetComponent<EnemyManager>().allPatrolPaths = UnityEngine.Object.FindObjectsOfType<PatrolPath>();
         if (Player && Spawn.TryGetValue(scene.name, out var at)) { Player.transform.position = at; Player.transform.rotation = Quaternion.identity; }
         if (scene.name == "Init")
         {
@@ -165,7 +166,6 @@ public static class Game
         path.AddComponent<PatrolPath>().myID = 1;
         foreach (var at in new[] { new Vector3(560, 0, 470), new Vector3(580, 0, 470), new Vector3(580, 0, 490) }) Obj("Waypoint", path.transform, at);
         list.Add(path);
-        GameObject.Find("EnemyManager").GetComponent<EnemyManager>().allPatrolPaths = new[] { path.GetComponent<PatrolPath>() };
 
         foreach (var (type, at) in new[] { (EnemyType.goose, new Vector3(560, 0, 470)), (EnemyType.Onipham, new Vector3(500, 0, 470)), (EnemyType.minotaur, new Vector3(440, 0, 470)), (EnemyType.worm, new Vector3(470, 0, 480)), (EnemyType.Cerbere, new Vector3(530, 0, 480)) })
         {

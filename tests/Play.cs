@@ -12,7 +12,7 @@ static class Play
     public static GameObject Player => Game.Player;
     public static bool Shows(string name) => GameObject.Find(name) != null;
 
-    public static void ToIntro() { Game.Start(); Lines("Jump", "", ""); }
+    public static void ToIntro() { Game.Start(); Random.InitState(1); Lines("Jump", "", ""); }
     public static void ToMum() { ToIntro(); Lines("Cancel", ""); }
     public static void WithClaws() { ToMum(); Lines("Mouse X=1 *25", "Use", ""); }
     public static void ToWorld() { WithClaws(); Lines("scene World", "wait 0.1"); }

@@ -49,7 +49,7 @@ public class PlayerTests
         Assert.True(weapons.DOIHAVEWEAPONWITHAMMO && Player.GetComponent<MoletteTutoWeapon>().LaunchMoletteTuto);
         var shotgun = weapons.activeWeapons[1].GetComponent<Weapon>();
         Assert.Equal(Weapons.shotgunhand, shotgun.myWeapon.HandType);
-        Assert.Empty(Object.FindObjectsOfType<OrganPickup>().Where(p => p.myOrgan.myOrganType == Organs.shotgunHand));
+        Assert.DoesNotContain(Object.FindObjectsOfType<OrganPickup>(), p => p.myOrgan.myOrganType == Organs.shotgunHand);
         Player.transform.position = ammo.transform.position;
         Lines("", "");
         Assert.Equal(10 + shotgun.myWeapon.AmmoInCrate, shotgun.myAmmoCount);
@@ -64,7 +64,7 @@ public class PlayerTests
         Lines("scene SuperMarkets", "", "Use", "");
         var tracker = Player.GetComponent<IngredientTracker>();
         Assert.True(tracker.GotSoup && Shows("CheckSoup"));
-        Assert.False(Object.FindObjectsOfType<Prop>().Any(p => p.PropName == Props.Soup));
+        Assert.DoesNotContain(Object.FindObjectsOfType<Prop>(), p => p.PropName == Props.Soup);
         Lines("Mouse X=1 *25", "Use", "");
         Assert.True(tracker.GotMeatBalls && Shows("CheckMeatballs"));
         Assert.False(tracker.GotMilk || Shows("CheckMilk"));
