@@ -294,7 +294,6 @@ public static class Game
             var w = Obj(hand.HandType.ToString(), weaponsRoot.transform);
             var weapon = w.AddComponent<Weapon>();
             weapon.myWeapon = hand;
-            weapon.Camera = cam;
             weapon.weaponAnim = w.AddComponent<Animator>();
             weapon.harpoonAmmo = Obj("Harpoon", w.transform);
             weapons.weaponsGameObjects.Add(w);
@@ -302,7 +301,6 @@ public static class Game
         weapons.AmmoBackground = Ui("AmmoBackground");
         weapons.AmmoCountText = UiText("AmmoCount", weapons.AmmoBackground.transform);
         weapons.CartridgeAmmoText = UiText("CartridgeAmmo", weapons.AmmoBackground.transform);
-        weapons._audioSourceEffect = source;
 
         var sounds = player.AddComponent<SoundManager>();
         sounds._audioSourcePlayer = source;
@@ -333,11 +331,9 @@ public static class Game
         var pickup = player.AddComponent<HealthAmmoPickup>();
         pickup.animatorUI_Gun = Ui("GunUI").AddComponent<Animator>();
         pickup.effectParticleSystem = player.AddComponent<ParticleSystem>();
-        pickup._audioSourceInteractions = source;
         var inventory = player.AddComponent<InventoryController>();
         inventory.Belly = Ui("Belly");
         inventory.InventoryOpenAnimator = inventory.Belly.AddComponent<Animator>();
-        inventory.ParentForInventory = inventory.Belly;
         player.AddComponent<InputManager>();
         player.AddComponent<PlayerController>();
         player.AddComponent<HeadBoby>().cameraTransform = cam.transform;
@@ -345,7 +341,7 @@ public static class Game
         var camera = cam.AddComponent<Camera>();
         camera.fieldOfView = 85;
         cam.AddComponent<Animator>();
-        cam.AddComponent<ShootingManager>().ShootingPoint = cam;
+        cam.AddComponent<ShootingManager>();
         var talkUI = Ui("TalkUI");
         var box = Ui("TalkBox", talkUI.transform);
         box.AddComponent<RectTransform>();
@@ -371,7 +367,7 @@ public static class Game
         enemy.enemyData = data;
         enemy.navMeshAgent = root.AddComponent<NavMeshAgent>();
         enemy.navMeshAgent.speed = 4;
-        enemy._audioSourceEnemyHit = enemy._audioSourceEnemyDeath = enemy._audioSourceEnemyAttack = enemy._audioSourceEnemyMusicAndSound = root.AddComponent<AudioSource>();
+        enemy._audioSourceEnemyHit = enemy._audioSourceEnemyDeath = enemy._audioSourceEnemyAttack = root.AddComponent<AudioSource>();
         enemy.myVisuals = Obj("Visuals", root.transform);
         enemy.myAnimator = enemy.myVisuals.AddComponent<Animator>();
         var hitBox = Obj("HitBox", root.transform);

@@ -32,8 +32,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
-        public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime / mass;
+        public void AddForce(Vector3 force) => velocity += force * Time.fixedDeltaTime;
         public void MoveRotation(Quaternion rot) => transform.rotation = rot;
     }
 
@@ -49,7 +48,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Transform transform => collider.transform;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public static class Physics
