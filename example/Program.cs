@@ -100,7 +100,7 @@ public static class Game
         var manager = GameObject.Find("EnemyManager");
         if (manager)
             s += " enemies=[" + string.Join(", ", manager.GetComponent<EnemyManager>().AllSpawnedEnemies.Select(e => $"{e.enemyData.myEnemyType}:{e._state}:{e.health}")) + "]";
-        s += " crates=[" + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Crate>().Select(c => $"{c.crateType}:{c.CurrentHitCount}")) + "]";
+        s += " crates=[" + string.Join(", ", UnityEngine.Object.FindObjectsOfType<Crate>().Where(c => c.Parent.activeInHierarchy).Select(c => $"{c.crateType}:{c.CurrentHitCount}")) + "]";
         if (Player) s += $" tracked={Player.GetComponent<EnemyTracker>().AllEnemiesAttackingMe.Count}";
         return s;
     }
@@ -404,13 +404,13 @@ public static class Game
         var root = Prefab("Crate");
         Box(root, new Vector3(0, 1, 0), new Vector3(1.5f, 2, 1.5f));
         var crate = root.AddComponent<Crate>();
-        crate.Parent = root;
-        crate.CrateBox = Obj("CrateBox", root.transform);
-        crate.CrateBoxDestroyed = Obj("CrateBoxDestroyed", root.transform);
+        crate.Parent = Obj("Parent", root.transform);
+        crate.CrateBox = Obj("CrateBox", crate.Parent.transform);
+        crate.CrateBoxDestroyed = Obj("CrateBoxDestroyed", crate.Parent.transform);
         crate.AllFallingParts = Enumerable.Range(0, 3).Select(i => Obj("Part" + i, crate.CrateBoxDestroyed.transform)).ToArray();
         foreach (var part in crate.AllFallingParts) part.AddComponent<Rigidbody>();
-        crate.HealthBox = Obj("HealthBox", root.transform, Vector3.zero, "health");
-        crate.AmmoBox = Obj("AmmoBox", root.transform, Vector3.zero, "Ammo");
+        crate.HealthBox = Obj("HealthBox", crate.Parent.transform, Vector3.zero, "health");
+        crate.AmmoBox = Obj("AmmoBox", crate.Parent.transform, Vector3.zero, "Ammo");
         Box(crate.HealthBox, new Vector3(0, 1, 0), new Vector3(2, 2, 2), true);
         Box(crate.AmmoBox, new Vector3(0, 1, 0), new Vector3(2, 2, 2), true);
         crate.myAnimatorCrate = root.AddComponent<Animator>();

@@ -35,8 +35,7 @@ public class CrateManager : MonoBehaviour
             {
                 if (AllSpawnedCrates.Count > 0)
                 {
-                    // Only crates placed in AllSpawnedCrates are toggled; SpawnCrate does not add
-                    // to it.
+                    // Every crate SpawnCrate made is in AllSpawnedCrates and is toggled.
                     for (int i = 0; i < AllSpawnedCrates.Count; i++)
                     {
                     AllSpawnedCrates[i].disabled = true;
@@ -64,7 +63,7 @@ public class CrateManager : MonoBehaviour
         SpawnPoints = FindObjectsOfType<CrateSpawnPoint>();
         for (int i = 0; i < SpawnPoints.Length; i ++)
         {
-            _crateFactory.CreateCrate(SpawnPoints[i].transform, SpawnPoints[i].GetComponent<CrateSpawnPoint>().crateType);
+            AllSpawnedCrates.Add(_crateFactory.CreateCrate(SpawnPoints[i].transform, SpawnPoints[i].GetComponent<CrateSpawnPoint>().crateType));
         }
     }
 }

@@ -131,8 +131,9 @@ public class CombatTests
         Lines("wait 6");
         Assert.Single(Played(crate._audioSource), "CrateBreak");
         Assert.All(crate.AllFallingParts, p => Assert.False(p.activeSelf));
-        crate.disabled = true;
-        Lines("");
-        Assert.False(crate.Parent.activeSelf);
+        Lines("scene SuperMarkets", "");
+        Assert.True(crate.disabled && !crate.Parent.activeSelf && !crate.AmmoBox.activeInHierarchy);
+        Lines("scene World", "");
+        Assert.True(crate.Parent.activeSelf && crate.AmmoBox.activeInHierarchy && !crate.CrateBox.activeInHierarchy);
     }
 }
