@@ -114,6 +114,9 @@ public static class Game
         if (Player && Spawn.TryGetValue(scene.name, out var at)) { Player.transform.position = at; Player.transform.rotation = Quaternion.identity; }
         if (scene.name == "Init")
         {
+            // A new game: what the last one left outside the menu goes, and its scenes are built anew.
+            foreach (var t in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null && t.name.EndsWith("(Clone)"))) UnityEngine.Object.DestroyImmediate(t.gameObject);
+            foreach (var old in Scenes.Where(p => p.Key != "MainMenu").ToList()) { old.Value.ForEach(UnityEngine.Object.DestroyImmediate); Scenes.Remove(old.Key); }
             BuildPersistent();
             SceneManager.LoadScene("Intro");
         }
@@ -195,7 +198,7 @@ public static class Game
         return list;
     }
 
-    // The objects that live across scenes, each cleared by MainMenuDelete back in the menu.
+    // The objects that live across scenes, cleared by MainMenuDelete back in the menu.
     static void BuildPersistent()
     {
         var hands = new Dictionary<Weapons, WeaponHand>
@@ -272,6 +275,8 @@ public static class Game
         }
 
         foreach (var g in new[] { Player, data, enemies, crates, organs, ingredients }) g.AddComponent<MainMenuDelete>();
+        // All that persists lives under the object that SceneTeleport keeps.
+        foreach (var g in new[] { Player, enemies, crates, organs, ingredients }) g.transform.parent = data.transform;
     }
 
     static GameObject BuildPlayer(Dictionary<Weapons, WeaponHand> hands)

@@ -65,6 +65,14 @@ public class MenuAndSceneTests
         Assert.Null(GameObject.Find("EnemyManager"));
         Lines("Jump", "");
         Assert.True(Player != null && Player != first);
+        // A second game after the outro, left with Jump, looks like the first.
+        Lines("Cancel", "", "Mouse X=1 *25", "Use", "", "scene World", "wait 0.1");
+        var second = Player;
+        Lines("scene Outro", "", "Jump", "Jump", "", "", "Cancel", "", "Mouse X=1 *25", "Use", "", "scene World", "wait 0.1");
+        Assert.True(second == null);
+        Assert.Single(Object.FindObjectsOfType<PlayerHealth>());
+        Assert.Equal(5, Object.FindObjectsOfType<Enemy>().Length);
+        Assert.Equal(2, Object.FindObjectsOfType<Crate>().Length);
     }
 
     [Fact]
