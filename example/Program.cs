@@ -378,6 +378,7 @@ public static class Game
         var hitBox = Obj("HitBox", root.transform);
         Box(hitBox, new Vector3(0, 1, 3), new Vector3(2, 2, 4), true);
         enemy.PlayerAttackHitBox = hitBox.AddComponent<EnemyPlayerDetection>();
+        enemy.myAnimator.AddClip("Attack", 0.5f, hitBox);
         enemy.emitorPointParticle = Obj("Emitter", root.transform, new Vector3(0, 1, 0));
         enemy.WalkingVFXPoint = Obj("WalkingPoint", root.transform);
         enemy.VFXSand = Vfx("Sand", 0.5f);
@@ -395,11 +396,12 @@ public static class Game
         }
         if (type == EnemyType.Cerbere)
         {
-            // switched on by the ground attack's clip, which doesn't run here
-            var ring = Obj("GroundRing", root.transform);
+            var ground = Obj("GroundAttack", root.transform);
+            var ring = Obj("GroundRing", ground.transform);
             ring.SetActive(false);
-            enemy.myAnimatorAttackGround = ring.AddComponent<Animator>();
             ring.AddComponent<DamagePlayerOnRange>().myEnemyData = data;
+            enemy.myAnimatorAttackGround = ground.AddComponent<Animator>();
+            enemy.myAnimatorAttackGround.AddClip("CloseAttackActivate", 0.3f, ring);
         }
         return enemy;
     }

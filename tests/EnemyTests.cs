@@ -26,7 +26,6 @@ public class EnemyTests
     public void J13_EnemyDetectsChasesAttacksOncePerCooldownAndGivesUp()
     {
         var worm = Near(EnemyType.worm, 25);
-        worm.PlayerAttackHitBox.gameObject.SetActive(true); // the attack clip's part
         Lines("", "");
         Assert.Equal(EState.DETECT, worm._state);
         Assert.Contains(worm, Player.GetComponent<EnemyTracker>().AllEnemiesAttackingMe);
@@ -34,7 +33,7 @@ public class EnemyTests
         Lines("wait 0.7");
         Assert.Equal(EState.PURSUIT, worm._state);
         Until(() => worm._state == EState.ATTACK);
-        Lines("");
+        Lines("", "");
         Assert.Equal(90, Health);
         Lines("wait 0.5");
         Assert.Equal(90, Health);
@@ -105,16 +104,22 @@ public class EnemyTests
     [Fact]
     public void J15_CerbereGroundAttackRepeatsAfterCooldownAndItsRingHurtsWithin5()
     {
-        var cerbere = Near(EnemyType.Cerbere, 6);
-        var ground = cerbere.myAnimatorAttackGround;
-        Until(() => ground.playing == "CloseAttackActivate");
-        ground.playing = null;
-        Lines("wait 4.3");
-        Assert.Equal("CloseAttackActivate", ground.playing);
-        ground.gameObject.SetActive(true); // the ground attack clip's part
+        var cerbere = Near(EnemyType.Cerbere, 4);
+        var ring = cerbere.myAnimatorAttackGround.transform.GetChild(0).gameObject;
+        Until(() => ring.activeSelf);
+        Lines("wait 0.1"); // its melee hit lands meanwhile, then cools down for a second
         float before = Health;
         Lines("*5");
         Assert.Equal(before - 5 * cerbere.enemyData.ringDeathDamage, Health);
+        Lines("wait 0.3");
+        Assert.False(ring.activeSelf);
+        before = Health;
+        Lines("*5");
+        Assert.Equal(before, Health);
+        Lines("wait 3.5");
+        Assert.False(ring.activeSelf);
+        Lines("wait 0.2");
+        Assert.True(ring.activeSelf);
         Player.transform.position = cerbere.transform.position + new Vector3(0, 0, 30);
         before = Health;
         Lines("*5");

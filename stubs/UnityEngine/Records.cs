@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not the engine itself): plain records where there is no engine
-// here. Nothing is drawn, animated or heard; each keeps what the scripts asked of it.
+// here. Nothing is drawn or heard, and animation is only placeholder clips that switch objects on;
+// each keeps what the scripts asked of it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +11,39 @@ namespace UnityEngine
     {
         public string playing;
         public Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public void Play(string stateName) => playing = stateName;
+        // Placeholder clips by state name: playing one switches its objects on until its length
+        // has passed since it was last played, or another state plays. No curves, no blending.
+        private Dictionary<string, float> m_ClipLengths = new Dictionary<string, float>();
+        private Dictionary<string, GameObject[]> m_ClipObjects = new Dictionary<string, GameObject[]>();
+        private float m_PlayedAt;
+        private bool m_ClipOn;
+
+        public void AddClip(string stateName, float length, params GameObject[] switchOn)
+        {
+            m_ClipLengths[stateName] = length;
+            m_ClipObjects[stateName] = switchOn;
+        }
+
+        public void Play(string stateName)
+        {
+            if (stateName != playing) SwitchClip(false);
+            playing = stateName;
+            m_PlayedAt = Time.time;
+            SwitchClip(true);
+        }
+
+        private void Update()
+        {
+            if (m_ClipOn && Time.time - m_PlayedAt >= m_ClipLengths[playing] - 1e-4f) SwitchClip(false);
+        }
+
+        private void SwitchClip(bool on)
+        {
+            if (playing == null || !m_ClipObjects.TryGetValue(playing, out var objects)) return;
+            foreach (var g in objects) g.SetActive(on);
+            m_ClipOn = on;
+        }
+
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
     }
