@@ -443,6 +443,7 @@ public static class Game
         hand.Bullet = Prefab(type + "Bullet");
         Box(hand.Bullet, Vector3.zero, new Vector3(0.3f, 0.3f, 0.3f), true);
         Set(hand.Bullet.AddComponent<Bullet>(), "m_Rigidbody", hand.Bullet.AddComponent<Rigidbody>());
+        hand.Bullet.AddComponent<DestroyAfterSec>().SetTime(3);
         return hand;
     }
 

@@ -50,6 +50,7 @@ public class ShootingManager : MonoBehaviour
                     GameObject.Find("Main Camera").transform.GetComponent<Camera>().fieldOfView = 80;
 
                     MyActiveWeapon.GetComponent<Weapon>().myAmmoInCartridge--;
+                    Instantiate(myWeaponLocal.Bullet, transform.position, transform.rotation);
                 }
 
 

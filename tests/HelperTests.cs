@@ -67,18 +67,20 @@ public class HelperTests
     }
 
     [Fact]
-    public void J32_BulletFliesUntilItTouchesSomethingNotPlayer()
+    public void J32_AGunShotFiresABulletThatFliesUntilItTouchesSomethingNotPlayer()
     {
-        ToWorld();
-        var bullet = Object.Instantiate(Hand(Weapons.magicHand).Bullet, Player.transform.position + Vector3.up, Quaternion.Euler(0, 180, 0));
-        var wall = new GameObject("Wall");
-        wall.transform.position = Player.transform.position + new Vector3(0, 1, -30);
-        wall.AddComponent<BoxCollider>();
+        WithShotgun();
+        var cam = GameObject.Find("Main Camera").transform;
+        Lines("Fire");
+        var bullet = Assert.Single(Object.FindObjectsOfType<Bullet>());
+        Assert.True(Vector3.Distance(cam.position, bullet.transform.position) < 0.1f);
+        Lines("", "");
+        Assert.True(bullet != null && bullet.transform.position.z > cam.position.z + 1);
         Lines("*5");
-        Assert.True(bullet != null);
-        Assert.True(bullet.transform.position.z < Player.transform.position.z - 5);
-        Lines("*20");
         Assert.True(bullet == null);
+        Lines("Mouse ScrollWheel=1", "wait 1", "Fire", "");
+        Assert.Equal(Weapons.Claws, Active.myWeapon.HandType);
+        Assert.Empty(Object.FindObjectsOfType<Bullet>());
     }
 
     [Fact]
