@@ -40,9 +40,7 @@ public class DialogueManager : MonoBehaviour
                     if (animatedText.TextGoing)
                     {
 
-                        // GetButton is true on every held frame, so this and the restart below run
-                        // on the same frames.
-                        if (Input.GetButton("Use"))
+                        if (Input.GetButtonDown("Use"))
                         {
                             animatedText.FinishText();
                         }
@@ -60,7 +58,7 @@ public class DialogueManager : MonoBehaviour
                     }
 
                     // if we push button we start the monolog
-                    if (Input.GetButton("Use") )
+                    if (Input.GetButtonDown("Use") )
                     {
                         // set animatedtext message variable to our monologue story text
                         animatedText.message = CurrentMonologue.StoryText;

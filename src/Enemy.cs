@@ -476,6 +476,7 @@ public class Enemy : MonoBehaviour
             // DETECT.
             resetingback = false;
             playerDetected = true;
+            MusicStopReset = false;
         }
 
         // get hit animation
@@ -559,10 +560,12 @@ public class Enemy : MonoBehaviour
             // re-aggroes while this is set.
             resetingback = true;
 
-            // navmesh deplace to spawn
+            // navmesh deplace to spawn, resuming an agent stopped by an attack
+            navMeshAgent.isStopped = false;
             navMeshAgent.SetDestination(InitialPosition);
 
-            // Leaves the player's tracker once per trip home; the flag is cleared on arrival.
+            // Leaves the player's tracker once per trip home; the flag is cleared on arrival or when
+            // a hit turns it back.
             if (MusicStopReset == false)
             {
                 MusicStopReset = true;

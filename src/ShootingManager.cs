@@ -115,7 +115,8 @@ public class ShootingManager : MonoBehaviour
     /// </summary>
     void Shoot(RaycastHit hit, Vector3 direction)
     {
-        Vector3 point = new Vector3();
+        // A miss leaves the point infinitely far, past any Range.
+        Vector3 point = Vector3.positiveInfinity;
 
         if (Physics.Raycast(transform.position, direction, out hit, Mathf.Infinity))
         {

@@ -22,6 +22,7 @@ public class TutoRecharge : MonoBehaviour
         // cartridge. Outside that, the popup keeps its last state. tutoRechargeDone is set by
         // ShootingManager when a reload starts.
         if(SceneManager.GetActiveScene().name == "World"
+        && GameObject.Find("Player").GetComponent<WeaponManager>().activeWeapon != null
         && GameObject.Find("Player").GetComponent<WeaponManager>().activeWeapon.GetComponent<Weapon>().myWeapon.HandType == Weapons.shotgunhand
         && GameObject.Find("Player").GetComponent<WeaponManager>().activeWeapon.GetComponent<Weapon>().myAmmoInCartridge == 0)
         {

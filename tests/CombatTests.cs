@@ -56,11 +56,23 @@ public class CombatTests
         Assert.NotEmpty(tracers);
         Assert.All(tracers, t => Assert.InRange(Vector3.Distance(t.transform.position, Cam.transform.position), 19.5f, 20.5f));
         Assert.Empty(Spawned("shotgunhandDecal"));
+        // a miss within Range of the world's origin is a miss too
+        Player.transform.position = new Vector3(0, 0, 10);
+        Lines("wait 1", "Fire");
+        Assert.Empty(Spawned("shotgunhandDecal"));
+        Assert.All(Spawned("shotgunhandHitVFX"), t => Assert.InRange(Vector3.Distance(t.transform.position, Cam.transform.position), 19.5f, 20.5f));
     }
 
     [Fact]
     public void J17_ReloadRefillsTheCartridgeAfterReloadTimeAndEndsTheTutorial()
     {
+        ToMum(); // World with no weapon yet
+        var output = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        Lines("scene World", "");
+        System.Console.SetOut(output);
+        Assert.DoesNotContain("NullReferenceException", log.ToString());
         WithShotgun();
         Lines("Fire", "wait 0.9", "Fire", "wait 0.9");
         Assert.True(Shows("ReloadTuto"));

@@ -45,6 +45,15 @@ public class EnemyTests
         Assert.DoesNotContain(worm, Player.GetComponent<EnemyTracker>().AllEnemiesAttackingMe);
         Until(() => worm._state == EState.WAIT);
         Assert.True(Vector3.Distance(worm.transform.position, worm.InitialPosition) <= 3);
+        // past its spawn limit with the player in reach, it still walks home
+        Player.transform.position = worm.transform.position - new Vector3(0, 0, 25);
+        Lines("", "wait 0.8");
+        worm.transform.position = worm.InitialPosition + new Vector3(0, 0, 101);
+        Player.transform.position = worm.transform.position + new Vector3(0, 0, 2);
+        Lines("");
+        Assert.Equal(EState.RESET, worm._state);
+        Lines("wait 0.5");
+        Assert.True(Vector3.Distance(worm.transform.position, worm.InitialPosition) < 100);
     }
 
     [Fact]

@@ -27,7 +27,7 @@ public class MumsPlaceTests
         ToMum();
         string story = Get<DialogueHolder>("Mum").Monologue.StoryText;
         Assert.True(Shows("TalkUI"));
-        Lines("Use", "wait 0.2");
+        Lines("Use *3", "wait 0.2"); // held, it starts typing and doesn't finish
         Assert.True(Talk.Length > 0 && Talk.Length < story.Length && story.StartsWith(Talk));
         Lines("Use *5");
         Assert.Equal(story, Talk);
