@@ -8,12 +8,12 @@ public class CrateFactory : MonoBehaviour
     /// <summary>
     /// Copies position and rotation, and sets the type before the new crate's Start runs.
     /// </summary>
-    public Crate CreateCrate(Transform position,CrateType crateTyp)
+    public Crate CreateCrate(Transform spawnPoint,CrateType crateType)
     {
         GameObject crate = Instantiate(CratePrefab);
-        crate.transform.position = position.position;
-        crate.transform.rotation = position.rotation;
-        crate.GetComponent<Crate>().crateType = crateTyp;
+        crate.transform.position = spawnPoint.position;
+        crate.transform.rotation = spawnPoint.rotation;
+        crate.GetComponent<Crate>().crateType = crateType;
         return crate.GetComponent<Crate>();
     }
 }

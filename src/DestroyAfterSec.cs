@@ -14,15 +14,15 @@ public class DestroyAfterSec : MonoBehaviour
     /// <summary>
     /// Only changes the delay if called before Start reads sec.
     /// </summary>
-    public void SetTime(float secese) 
+    public void SetTime(float seconds) 
     {
-        sec = secese;
+        sec = seconds;
     
     }
 
-    IEnumerator destroyAft(float secesesecese) 
+    IEnumerator destroyAft(float seconds) 
     {
-        yield return new WaitForSeconds(secesesecese);
+        yield return new WaitForSeconds(seconds);
 
         Destroy(gameObject);
         
