@@ -29,7 +29,7 @@ public class BeginningScenario : MonoBehaviour
     public void LockDoor(bool lockstate)
     {
         DoorTrigger = GameObject.Find("DoorAtMumInside");
-        (DoorTrigger.GetComponent<BoxCollider>() as Collider).enabled = lockstate;
+        DoorTrigger.GetComponent<BoxCollider>().enabled = lockstate;
 
     }
 

@@ -77,7 +77,7 @@ public class Crate : MonoBehaviour
 
             CrateBox.SetActive(false);
             CrateBoxDestroyed.SetActive(true);
-            (GetComponent<BoxCollider>() as Collider).enabled = false;
+            GetComponent<BoxCollider>().enabled = false;
 
             if (crateType == CrateType.Ammo) { AmmoBox.SetActive(true); }
             else if (crateType == CrateType.Health) { HealthBox.SetActive(true); }

@@ -63,7 +63,7 @@ public class CrateManager : MonoBehaviour
         SpawnPoints = FindObjectsOfType<CrateSpawnPoint>();
         for (int i = 0; i < SpawnPoints.Length; i ++)
         {
-            AllSpawnedCrates.Add(_crateFactory.CreateCrate(SpawnPoints[i].transform, SpawnPoints[i].GetComponent<CrateSpawnPoint>().crateType));
+            AllSpawnedCrates.Add(_crateFactory.CreateCrate(SpawnPoints[i].transform, SpawnPoints[i].crateType));
         }
     }
 }

@@ -290,7 +290,7 @@ public class Enemy : MonoBehaviour
         }
 
         // chemin alternatif
-        destination = myPatrolPath.transform.GetChild(destinationIndex).transform.position;
+        destination = myPatrolPath.transform.GetChild(destinationIndex).position;
 
         // closeness to the waypoints
         if (Vector3.Distance(transform.position, destination) < 5f)
@@ -716,7 +716,7 @@ public class Enemy : MonoBehaviour
         yield return new WaitForSeconds(enemyData.attackCooldown);
 
         // reset attack hitbox
-        PlayerAttackHitBox.GetComponent<EnemyPlayerDetection>().PlayerInFront = false;
+        PlayerAttackHitBox.PlayerInFront = false;
 
         // activate attack again
         didHitThePlayer = false;

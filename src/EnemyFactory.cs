@@ -55,9 +55,9 @@ public class EnemyFactory : MonoBehaviour
         }
 
         // enemy transform position
-        enemy.transform.position = spawnPoint.transform.position;
+        enemy.transform.position = spawnPoint.position;
         // Position must be set before Setup, which stores it as InitialPosition.
-        enemy.transform.rotation = spawnPoint.transform.rotation;
+        enemy.transform.rotation = spawnPoint.rotation;
 
         // help to set spawn point position
         enemy.Setup();

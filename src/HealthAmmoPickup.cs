@@ -77,7 +77,7 @@ public class HealthAmmoPickup : MonoBehaviour
         }
         FeedbackEffectMusic();
 
-        StartCoroutine(waitToDestroy(other.gameObject));
+        StartCoroutine(waitToDestroy(other));
 
 
 
@@ -129,6 +129,6 @@ public class HealthAmmoPickup : MonoBehaviour
        yield return new WaitForSeconds(0.005f); 
 
 
-        DestroyImmediate(other.transform.gameObject);
+        DestroyImmediate(other);
     }
 }

@@ -149,9 +149,7 @@ public class WeaponManager : MonoBehaviour
             if(weaponsGameObjects[i].GetComponent<Weapon>().myWeapon.HandType == organWithWeapon.myWeaponType)
             {
                 //si oui je prend l'arme trouver , je l'ajoute dans la liste des armes active et lance le setup pour donner les caractéristiques
-                GameObject foundWeapon = weaponsGameObjects[i];
-
-                activeWeapons.Add(foundWeapon);
+                activeWeapons.Add(weaponsGameObjects[i]);
 
                 weaponsGameObjects[i].GetComponent<Weapon>().Setup();
             }
@@ -174,9 +172,7 @@ public class WeaponManager : MonoBehaviour
             if (weaponsGameObjects[i].GetComponent<Weapon>().myWeapon.HandType == weaponhand.HandType)
             {
                 //si oui je prend l'arme trouver , je l'ajoute dans la liste des armes active et lance le setup pour donner les caractéristiques
-                GameObject foundWeapon = weaponsGameObjects[i];
-
-                activeWeapons.Add(foundWeapon);
+                activeWeapons.Add(weaponsGameObjects[i]);
 
                 weaponsGameObjects[i].GetComponent<Weapon>().Setup();
             }

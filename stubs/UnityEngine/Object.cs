@@ -123,7 +123,6 @@ namespace UnityEngine
         public bool isPrefab;
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         public GameObject(string name = "New Game Object")
         {
